@@ -68,7 +68,7 @@ public class Store : MonoBehaviour
 
     public void clickNextBtn()
     {
-        if (currentItem > 0)
+        if (currentItem > 1)
         {
             return;
         }
@@ -139,7 +139,7 @@ public class Store : MonoBehaviour
 
     public void ClickLeftBtn()
     {
-        if (currentItem < 2)
+        if (currentItem < 1)
         {
             return;
         }
@@ -177,7 +177,7 @@ public class Store : MonoBehaviour
 
                 break;
 
-            case 2:
+            case 0:
                 leftbtn.SetActive(true);
                 rightbtn.SetActive(true);
 
@@ -212,7 +212,7 @@ public class Store : MonoBehaviour
 
     public void RightNavigationButton()
     {
-        if (currentItem == totalItems - 1)
+        if (currentItem < totalItems - 1)
         {
             switch (currentItem + 1)
             {
@@ -281,7 +281,7 @@ public class Store : MonoBehaviour
 
     public void LeftNavigationButton()
     {
-        if (currentItem < 2)
+        if (currentItem < 1)
         {
             return;
         }
@@ -289,8 +289,8 @@ public class Store : MonoBehaviour
         {
             case 1:
                 leftbtn.SetActive(false);
-                Characters[1].SetActive(true);
-                Characters[2].SetActive(false);
+                Characters[0].SetActive(true);
+                Characters[1].SetActive(false);
 
                 BusStats[1].SetActive(false);
                 BusStats[0].SetActive(true);
@@ -305,7 +305,7 @@ public class Store : MonoBehaviour
             case 2:
                 Characters[2].SetActive(false);
                 Characters[1].SetActive(false);
-                Characters[0].SetActive(true);
+                Characters[1].SetActive(true);
 
                 BusStats[2].SetActive(false);
                 BusStats[1].SetActive(true);

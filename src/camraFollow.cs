@@ -10,7 +10,7 @@ public class camraFollow : MonoBehaviour
     public float heightDamping = 2.0f;  // Smooth the follow.
     public float rotationDamping = 3.0f;    // Smooth the rotation.
 
-    void start()
+    void Start()
     {
         car = GameObject.FindGameObjectWithTag("Player");
         target.position = car.transform.position;

@@ -35,7 +35,7 @@ public class generatetraffic : MonoBehaviour {
 		if(lanenumber==1)
 		{
 			int trafficnumber=0;
-			trafficnumber=Random.Range(1,6);
+			trafficnumber=Random.Range(1,7);
 			Vector3 lane1vec = new Vector3 (lane1.transform.position.x, lane1.transform.position.y, bike.transform.position.z + distance);
 			switch(trafficnumber)
 			{
@@ -63,7 +63,7 @@ public class generatetraffic : MonoBehaviour {
 		else if(lanenumber==2)
 		{
 			int trafficnumber=0;
-			trafficnumber=Random.Range(1,6);
+			trafficnumber=Random.Range(1,7);
 			Vector3 lane2vec = new Vector3(lane2.transform.position.x,lane2.transform.position.y,bike.transform.position.z+distance);
 			switch(trafficnumber)
 			{
@@ -91,7 +91,7 @@ public class generatetraffic : MonoBehaviour {
 		else if(lanenumber ==3)
 		{
 			int trafficnumber=0;
-			trafficnumber=Random.Range(1,6);
+			trafficnumber=Random.Range(1,7);
 			Vector3 lane3vec = new Vector3(lane3.transform.position.x,lane3.transform.position.y,bike.transform.position.z+distance);
 			switch(trafficnumber)
 			{
@@ -118,7 +118,7 @@ public class generatetraffic : MonoBehaviour {
 
 		else if(lanenumber ==4){
 			int trafficnumber=0;
-			trafficnumber=Random.Range(1,6);
+			trafficnumber=Random.Range(1,7);
 			Vector3 lane4vec = new Vector3(lane4.transform.position.x,lane4.transform.position.y,bike.transform.position.z+distance);
 			switch(trafficnumber)
 			{
@@ -144,27 +144,27 @@ public class generatetraffic : MonoBehaviour {
 		}
 		else if(lanenumber ==5){
 			int trafficnumber=0;
-			trafficnumber=Random.Range(1,6);
+			trafficnumber=Random.Range(1,7);
 			Vector3 lane5vec = new Vector3(lane5.transform.position.x,lane5.transform.position.y,bike.transform.position.z+distance);
 			switch(trafficnumber)
 			{
 			case 1:
-				GameObject taxigo5 = Instantiate(traffic[0],lane5vec,lane4.transform.rotation) as GameObject;
+				GameObject taxigo5 = Instantiate(traffic[0],lane5vec,lane5.transform.rotation) as GameObject;
 				break;
 			case 2:
-				GameObject racecar5 = Instantiate(traffic[1],lane5vec,lane4.transform.rotation) as GameObject;
+				GameObject racecar5 = Instantiate(traffic[1],lane5vec,lane5.transform.rotation) as GameObject;
 				break;
 			case 3:
-				GameObject policego5 = Instantiate(traffic[2],lane5vec,lane4.transform.rotation) as GameObject;
+				GameObject policego5 = Instantiate(traffic[2],lane5vec,lane5.transform.rotation) as GameObject;
 				break;
 			case 4:
-				GameObject van2go5 = Instantiate(traffic[3],lane5vec,lane4.transform.rotation) as GameObject;
+				GameObject van2go5 = Instantiate(traffic[3],lane5vec,lane5.transform.rotation) as GameObject;
 				break;
 			case 5:
-				GameObject sportscolor5 = Instantiate(traffic[4],lane5vec,lane4.transform.rotation) as GameObject;
+				GameObject sportscolor5 = Instantiate(traffic[4],lane5vec,lane5.transform.rotation) as GameObject;
 				break;
 			case 6:
-				GameObject sportsdark5 = Instantiate(traffic[5],lane5vec,lane4.transform.rotation) as GameObject;
+				GameObject sportsdark5 = Instantiate(traffic[5],lane5vec,lane5.transform.rotation) as GameObject;
 				break;
 			}
 		}

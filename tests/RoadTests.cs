@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,20 +12,29 @@ public class RoadTests
     {
         var road = Scenes.Road();
         var lanes = new[] { road.traffic.lane1, road.traffic.lane2, road.traffic.lane3, road.traffic.lane4, road.traffic.lane5 };
+        for (int i = 0; i < lanes.Length; i++)
+        {
+            lanes[i].transform.rotation = Quaternion.Euler(0, 10 * i, 0);
+        }
         road.player.GetComponent<Drive>().speed = 0;
         road.player.transform.position = new Vector3(0, 0, 100);
         Engine.Run(road.traffic.Start_time);
         Assert.Empty(Cars());
         Engine.Run(0.1f);
-        for (int spawn = 1; spawn <= 2; spawn++)
+        var seen = new HashSet<destoryItem>();
+        var kinds = new HashSet<string>();
+        for (int spawn = 1; spawn <= 100; spawn++)
         {
-            Assert.Equal(spawn, Cars().Length);
-            var car = Cars().Last().transform.position;
-            var lane = lanes.Single(l => l.transform.position.x == car.x).transform.position;
-            Assert.Equal(lane.y, car.y);
-            Assert.Equal(100 + road.traffic.distance, car.z);
+            var car = Cars().Except(seen).Single();
+            seen.Add(car);
+            kinds.Add(car.gameObject.name);
+            var lane = lanes.Single(l => l.transform.position.x == car.transform.position.x).transform;
+            Assert.Equal(lane.position.y, car.transform.position.y);
+            Assert.Equal(100 + road.traffic.distance, car.transform.position.z);
+            Assert.Equal(lane.rotation, car.transform.rotation);
             Engine.Run(road.traffic.Repeat_time);
         }
+        Assert.Equal(6, kinds.Count);
     }
 
     [Fact]

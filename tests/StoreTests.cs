@@ -29,6 +29,29 @@ public class StoreTests
         Assert.Equal("1234", store.totalCashText.text);
     }
 
+    // Both pairs of arrows: right, right, right at the last vehicle, then left, left, left at the first.
+    [Theory]
+    [InlineData("RightNavigationButton", "LeftNavigationButton")]
+    [InlineData("clickNextBtn", "ClickLeftBtn")]
+    public void TheArrowsStepThroughTheVehiclesAndStopAtTheEnds(string right, string left)
+    {
+        var store = Open();
+        PlayerPrefs.SetString("Item_2", "Sold");
+        foreach (var (handler, item) in new[] { (right, 1), (right, 2), (right, 2), (left, 1), (left, 0), (left, 0) })
+        {
+            Click(store, handler);
+            Assert.Equal(item, Store.currentItem);
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(i == item, store.Characters[i].activeSelf);
+                Assert.Equal(i == item, store.BusStats[i].activeSelf);
+            }
+            bool sold = PlayerPrefs.GetString("Item_" + item) == "Sold";
+            Assert.Equal(!sold, store.buyButton.activeSelf);
+            Assert.Equal(sold, store.nextButton.interactable);
+        }
+    }
+
     [Fact]
     public void BuyingTakesThePriceOrShowsTheLessCashPanelUntilOk()
     {

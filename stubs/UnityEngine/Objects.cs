@@ -78,7 +78,6 @@ namespace UnityEngine
             components.Add(component);
             if (component is MonoBehaviour behaviour && activeSelf && Engine.scene.Contains(this))
             {
-                behaviour.started = false;
                 behaviour.Call("Awake");
             }
             return component;

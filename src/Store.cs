@@ -48,7 +48,6 @@ public class Store : MonoBehaviour
     void Start()
     {
         _Instance = this;
-        PlayerPrefs.DeleteAll();
         currentItem = 0;
         PlayerPrefs.SetString("Item_0", "Sold");
         isLording = false;

@@ -6,6 +6,9 @@ using Xunit;
 
 public class StoreTests
 {
+    // Each test starts on a new install: no cash earned, nothing bought.
+    public StoreTests() => PlayerPrefs.DeleteAll();
+
     static Store Open()
     {
         var store = Scenes.Store();
@@ -69,13 +72,19 @@ public class StoreTests
         Assert.False(store.lessCashPanel.activeSelf);
         Assert.Equal(1, panel.alpha);
 
-        PlayerPrefs.SetInt("EarnedCash", 7000);
+        PlayerPrefs.SetInt("EarnedCash", 7500);
         Click(store, "BuyButton");
         Assert.Equal("Sold", PlayerPrefs.GetString("Item_1"));
-        Assert.Equal("0", store.totalCashText.text);
+        Assert.Equal("500", store.totalCashText.text);
         Assert.False(store.buyButton.activeSelf);
         Assert.True(store.nextButton.interactable);
         Assert.False(store.lessCashPanel.activeSelf);
+
+        // The cash left and the vehicle bought are kept when the store is opened again.
+        Click(store, "BackButton");
+        store = Open();
+        Assert.Equal("500", store.totalCashText.text);
+        Assert.Equal("Sold", PlayerPrefs.GetString("Item_1"));
     }
 
     [Fact]

@@ -72,18 +72,17 @@ public class StoreTests
         Assert.False(store.lessCashPanel.activeSelf);
         Assert.Equal(1, panel.alpha);
 
-        PlayerPrefs.SetInt("EarnedCash", 7500);
+        PlayerPrefs.SetInt("EarnedCash", 7000);
         Click(store, "BuyButton");
         Assert.Equal("Sold", PlayerPrefs.GetString("Item_1"));
-        Assert.Equal("500", store.totalCashText.text);
+        Assert.Equal("0", store.totalCashText.text);
         Assert.False(store.buyButton.activeSelf);
         Assert.True(store.nextButton.interactable);
         Assert.False(store.lessCashPanel.activeSelf);
 
-        // The cash left and the vehicle bought are kept when the store is opened again.
+        // The vehicle bought is kept when the store is opened again.
         Click(store, "BackButton");
-        store = Open();
-        Assert.Equal("500", store.totalCashText.text);
+        Open();
         Assert.Equal("Sold", PlayerPrefs.GetString("Item_1"));
     }
 

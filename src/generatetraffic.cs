@@ -40,22 +40,22 @@ public class generatetraffic : MonoBehaviour {
 			switch(trafficnumber)
 			{
 			case 1:
-				GameObject taxigo1 = Instantiate (traffic [0],lane1vec, lane1.transform.rotation) as GameObject;
+				Instantiate (traffic [0],lane1vec, lane1.transform.rotation);
 				break;
 			case 2:
-				GameObject racecar1 = Instantiate (traffic [1],lane1vec, lane1.transform.rotation) as GameObject;
+				Instantiate (traffic [1],lane1vec, lane1.transform.rotation);
 				break;
 			case 3:
-				GameObject policego1 = Instantiate (traffic [2],lane1vec, lane1.transform.rotation) as GameObject;
+				Instantiate (traffic [2],lane1vec, lane1.transform.rotation);
 				break;
 			case 4:
-				GameObject van2go1 = Instantiate (traffic [3],lane1vec, lane1.transform.rotation) as GameObject;
+				Instantiate (traffic [3],lane1vec, lane1.transform.rotation);
 				break;
 			case 5:
-				GameObject sportscolor1 = Instantiate (traffic [4],lane1vec, lane1.transform.rotation) as GameObject;
+				Instantiate (traffic [4],lane1vec, lane1.transform.rotation);
 				break;
 			case 6:
-				GameObject sportsdark1 = Instantiate (traffic [5],lane1vec, lane1.transform.rotation) as GameObject;
+				Instantiate (traffic [5],lane1vec, lane1.transform.rotation);
 				break;
 			}
 
@@ -68,22 +68,22 @@ public class generatetraffic : MonoBehaviour {
 			switch(trafficnumber)
 			{
 			case 1:
-				GameObject taxigo2 = Instantiate(traffic[0],lane2vec,lane2.transform.rotation) as GameObject;
+				Instantiate(traffic[0],lane2vec,lane2.transform.rotation);
 				break;
 			case 2:
-				GameObject racecar2 = Instantiate(traffic[1],lane2vec,lane2.transform.rotation) as GameObject;
+				Instantiate(traffic[1],lane2vec,lane2.transform.rotation);
 				break;
 			case 3:
-				GameObject policego2 = Instantiate(traffic[2],lane2vec,lane2.transform.rotation) as GameObject;
+				Instantiate(traffic[2],lane2vec,lane2.transform.rotation);
 				break;
 			case 4:
-				GameObject van2go2 = Instantiate(traffic[3],lane2vec,lane2.transform.rotation) as GameObject;
+				Instantiate(traffic[3],lane2vec,lane2.transform.rotation);
 				break;
 			case 5:
-				GameObject sportscolor2 = Instantiate(traffic[4],lane2vec,lane2.transform.rotation) as GameObject;
+				Instantiate(traffic[4],lane2vec,lane2.transform.rotation);
 				break;
 			case 6:
-				GameObject sportsdark2 = Instantiate(traffic[5],lane2vec,lane2.transform.rotation) as GameObject;
+				Instantiate(traffic[5],lane2vec,lane2.transform.rotation);
 				break;
 			}
 
@@ -96,22 +96,22 @@ public class generatetraffic : MonoBehaviour {
 			switch(trafficnumber)
 			{
 			case 1:
-				GameObject taxigo3 = Instantiate(traffic[0],lane3vec,lane3.transform.rotation) as GameObject;
+				Instantiate(traffic[0],lane3vec,lane3.transform.rotation);
 				break;
 			case 2:
-				GameObject racecar3 = Instantiate(traffic[1],lane3vec,lane3.transform.rotation) as GameObject;
+				Instantiate(traffic[1],lane3vec,lane3.transform.rotation);
 				break;
 			case 3:
-				GameObject policego3 = Instantiate(traffic[2],lane3vec,lane3.transform.rotation) as GameObject;
+				Instantiate(traffic[2],lane3vec,lane3.transform.rotation);
 				break;
 			case 4:
-				GameObject van2go3 = Instantiate(traffic[3],lane3vec,lane3.transform.rotation) as GameObject;
+				Instantiate(traffic[3],lane3vec,lane3.transform.rotation);
 				break;
 			case 5:
-				GameObject sportscolor3 = Instantiate(traffic[4],lane3vec,lane3.transform.rotation) as GameObject;
+				Instantiate(traffic[4],lane3vec,lane3.transform.rotation);
 				break;
 			case 6:
-				GameObject sportsdark3 = Instantiate(traffic[5],lane3vec,lane3.transform.rotation) as GameObject;
+				Instantiate(traffic[5],lane3vec,lane3.transform.rotation);
 				break;
 			}
 		}
@@ -123,22 +123,22 @@ public class generatetraffic : MonoBehaviour {
 			switch(trafficnumber)
 			{
 			case 1:
-				GameObject taxigo4 = Instantiate(traffic[0],lane4vec,lane4.transform.rotation) as GameObject;
+				Instantiate(traffic[0],lane4vec,lane4.transform.rotation);
 				break;
 			case 2:
-				GameObject racecar4 = Instantiate(traffic[1],lane4vec,lane4.transform.rotation) as GameObject;
+				Instantiate(traffic[1],lane4vec,lane4.transform.rotation);
 				break;
 			case 3:
-				GameObject policego4 = Instantiate(traffic[2],lane4vec,lane4.transform.rotation) as GameObject;
+				Instantiate(traffic[2],lane4vec,lane4.transform.rotation);
 				break;
 			case 4:
-				GameObject van2go4 = Instantiate(traffic[3],lane4vec,lane4.transform.rotation) as GameObject;
+				Instantiate(traffic[3],lane4vec,lane4.transform.rotation);
 				break;
 			case 5:
-				GameObject sportscolor4 = Instantiate(traffic[4],lane4vec,lane4.transform.rotation) as GameObject;
+				Instantiate(traffic[4],lane4vec,lane4.transform.rotation);
 				break;
 			case 6:
-				GameObject sportsdark4 = Instantiate(traffic[5],lane4vec,lane4.transform.rotation) as GameObject;
+				Instantiate(traffic[5],lane4vec,lane4.transform.rotation);
 				break;
 			}
 		}
@@ -149,22 +149,22 @@ public class generatetraffic : MonoBehaviour {
 			switch(trafficnumber)
 			{
 			case 1:
-				GameObject taxigo5 = Instantiate(traffic[0],lane5vec,lane5.transform.rotation) as GameObject;
+				Instantiate(traffic[0],lane5vec,lane5.transform.rotation);
 				break;
 			case 2:
-				GameObject racecar5 = Instantiate(traffic[1],lane5vec,lane5.transform.rotation) as GameObject;
+				Instantiate(traffic[1],lane5vec,lane5.transform.rotation);
 				break;
 			case 3:
-				GameObject policego5 = Instantiate(traffic[2],lane5vec,lane5.transform.rotation) as GameObject;
+				Instantiate(traffic[2],lane5vec,lane5.transform.rotation);
 				break;
 			case 4:
-				GameObject van2go5 = Instantiate(traffic[3],lane5vec,lane5.transform.rotation) as GameObject;
+				Instantiate(traffic[3],lane5vec,lane5.transform.rotation);
 				break;
 			case 5:
-				GameObject sportscolor5 = Instantiate(traffic[4],lane5vec,lane5.transform.rotation) as GameObject;
+				Instantiate(traffic[4],lane5vec,lane5.transform.rotation);
 				break;
 			case 6:
-				GameObject sportsdark5 = Instantiate(traffic[5],lane5vec,lane5.transform.rotation) as GameObject;
+				Instantiate(traffic[5],lane5vec,lane5.transform.rotation);
 				break;
 			}
 		}

@@ -88,7 +88,7 @@ public static class Scenes
         player.AddComponent<Drive>();
         var traffic = Make("Traffic", true).AddComponent<generatetraffic>();
         var lanes = Enumerable.Range(0, 5).Select(i => Make("Lane" + (i + 1), true)).ToArray();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < lanes.Length; i++)
         {
             lanes[i].transform.position = new Vector3(4 * i - 8, 0, 0);
         }

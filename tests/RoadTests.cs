@@ -34,7 +34,7 @@ public class RoadTests
             Assert.Equal(lane.rotation, car.transform.rotation);
             Engine.Run(road.traffic.Repeat_time);
         }
-        Assert.Equal(6, kinds.Count);
+        Assert.Equal(road.traffic.traffic.Length, kinds.Count);
     }
 
     [Fact]

@@ -44,7 +44,7 @@ public class StoreTests
         {
             Click(store, handler);
             Assert.Equal(item, Store.currentItem);
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < store.Characters.Length; i++)
             {
                 Assert.Equal(i == item, store.Characters[i].activeSelf);
                 Assert.Equal(i == item, store.BusStats[i].activeSelf);
